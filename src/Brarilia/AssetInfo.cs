@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Brarilia
+{
+	public class AssetInfo : MonoBehaviour
+	{
+	}
+}
