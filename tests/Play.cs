@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the game afresh: the scripts' static state as it was first, and a PlayerPrefs file of its own.
+public abstract class Play
+{
+	static readonly (FieldInfo field, object value)[] statics = typeof(GameConstants).Assembly.GetTypes()
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+	protected readonly StringWriter output = new StringWriter();
+
+	protected Play()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
+		Console.SetOut(output);
+		Restart();
+	}
+
+	protected void Restart()
+	{
+		foreach (var (field, value) in statics)
+		{
+			field.SetValue(null, value);
+		}
+		Engine.Boot();
+	}
+
+	protected static int Pref(string key) => PlayerPrefs.GetInt(key);
+}
