@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,8 +29,22 @@ public abstract class Play
 		{
 			field.SetValue(null, value);
 		}
-		Engine.Boot();
+		Game.Start();
 	}
+
+	protected static void Do(params string[] commands)
+	{
+		foreach (string command in commands)
+		{
+			Game.Do(command);
+		}
+	}
+
+	protected static T Get<T>() => Engine.objects.Select(o => o.GetComponent<T>()).First(c => c != null);
+
+	protected static string Scene => SceneManager.GetActiveScene().name;
+
+	protected void Saw(string text) => Assert.Contains(text, output.ToString());
 
 	protected static int Pref(string key) => PlayerPrefs.GetInt(key);
 }
