@@ -5,6 +5,7 @@ public static class Analytics {
 
     public static void init()
     {
+        GameAnalytics.Initialize();
     }
 
     public static void LogScreen(string screenName)
