@@ -307,7 +307,7 @@ public static class Game
 			{
 				ParkingPoint(parent, "two");
 			}
-			Make("Obstacle", parent);
+			Make("Obstacle", parent).AddComponent<ObstacleCollider>();
 		}
 		Add<RewardedVideo>("RewardedVideo");
 	}

@@ -11,4 +11,17 @@ public class GamePlayTests : Play
 		Restart();
 		Assert.Equal(2, Pref(GameConstants.unlockedLevels));
 	}
+
+	[Fact]
+	public void CrashingIntoTheObstacleFailsTheLevel()
+	{
+		Do("click MainMenu.toLevelSelection", "click LevelSelection.toGamePlay");
+		Object.FindObjectOfType<ObstacleCollider>().gameObject.SendMessage("OnCollisionEnter", new Collision(Get<LevelManager>().gameObject));
+		Do("wait 0.1");
+		Assert.False(Get<GamePlay>().levelFailPanel.activeSelf);
+		Do("crash");
+		Assert.True(Get<GamePlay>().levelFailPanel.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Saw("[GameAnalytics] progression Fail GamePlay:Level 1");
+	}
 }
