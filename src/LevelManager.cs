@@ -22,8 +22,10 @@ public class LevelManager : MonoBehaviour {
 			gpm.player = gpm.largePlayer;
 			gpm.MainCam.GetComponent<RCC_Camera> ().SetPlayerCar (gpm.player);
 			gpm.backCam = gpm.backCam2;
+			GameConstants.activeCar = 2;
 		} else {
 			gpm.player.SetActive (true);
+			GameConstants.activeCar = 1;
 		}
 		loadLevel ();
 	}

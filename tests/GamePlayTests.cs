@@ -24,4 +24,14 @@ public class GamePlayTests : Play
 		Assert.Equal(0, Time.timeScale);
 		Saw("[GameAnalytics] progression Fail GamePlay:Level 1");
 	}
+
+	[Fact]
+	public void BrakeLightsOfTheCarBeingDriven()
+	{
+		PlayerPrefs.SetInt(GameConstants.car3, 1);
+		Do("click MainMenu.toVehicleSelection", "click CharacterSelection.nextCar", "click CharacterSelection.nextCar", "click CharacterSelection.nextCar", "click CharacterSelection.toLevelSelection", "click LevelSelection.toGamePlay", "click GamePlay.toggleBrakeLights true");
+		Assert.Equal((false, true), (Get<GamePlay>().brakeLights.GetComponent<MeshRenderer>().enabled, Get<GamePlay>().brakeLights2.GetComponent<MeshRenderer>().enabled));
+		Do("click GamePlay.toMainMenu", "click MainMenu.toVehicleSelection", "click CharacterSelection.toLevelSelection", "click LevelSelection.toGamePlay", "click GamePlay.toggleBrakeLights true");
+		Assert.True(Get<GamePlay>().brakeLights.GetComponent<MeshRenderer>().enabled);
+	}
 }
