@@ -542,10 +542,7 @@ public class GamePlay : MonoBehaviour
                 PlayerPrefs.Save();
             }
 
-            // nextLevel runs after this line, so activeLevel-1 logs the level just finished only
-            // if activeLevel was already one ahead here; as written it is read before the
-            // increment.
-            Analytics.LogLevelComplete(GameConstants.activeLevel-1);
+            Analytics.LogLevelComplete(GameConstants.activeLevel);
 
             levelCompletePanel.SetActive(true);
             // Advances activeLevel, so restartGame must step it back once isLevelComplete is set.

@@ -34,4 +34,12 @@ public class GamePlayTests : Play
 		Do("click GamePlay.toMainMenu", "click MainMenu.toVehicleSelection", "click CharacterSelection.toLevelSelection", "click LevelSelection.toGamePlay", "click GamePlay.toggleBrakeLights true");
 		Assert.True(Get<GamePlay>().brakeLights.GetComponent<MeshRenderer>().enabled);
 	}
+
+	[Fact]
+	public void CompletingLevelThreeLogsLevelThree()
+	{
+		PlayerPrefs.SetInt(GameConstants.unlockedLevels, 3);
+		Do("click MainMenu.toLevelSelection", "click LevelSelection.selectLevel 3", "click LevelSelection.toGamePlay", "enter one", "click GamePlay.parkingBtn");
+		Saw("[GameAnalytics] progression Complete GamePlay:Level 3");
+	}
 }
