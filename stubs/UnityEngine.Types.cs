@@ -57,7 +57,6 @@ namespace UnityEngine
 	[Flags]
 	public enum HideFlags
 	{
-		None = 0,
 		HideInHierarchy = 1,
 		HideInInspector = 2,
 		NotEditable = 8

@@ -40,6 +40,26 @@ public abstract class Play
 		}
 	}
 
+	// Through the menu and both selections into that level, with that vehicle, the level unlocked.
+	protected static void Level(int level, int vehicle = 1)
+	{
+		PlayerPrefs.SetInt(GameConstants.unlockedLevels, level);
+		Do("click MainMenu.toVehicleSelection");
+		for (int i = 1; i < vehicle; i++)
+		{
+			Do("click CharacterSelection.nextCar");
+		}
+		Do("click CharacterSelection.toLevelSelection", "click LevelSelection.selectLevel " + level, "click LevelSelection.toGamePlay");
+	}
+
+	protected static void Park(params string[] points)
+	{
+		foreach (string point in points)
+		{
+			Do("enter " + point, "click GamePlay.parkingBtn");
+		}
+	}
+
 	protected static T Get<T>() => Engine.objects.Select(o => o.GetComponent<T>()).First(c => c != null);
 
 	protected static string Scene => SceneManager.GetActiveScene().name;
