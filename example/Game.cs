@@ -37,7 +37,7 @@ public static class Game
 		Step();
 	}
 
-	// Each command is followed by two frames: a scene that it loads is then built and started.
+	// A click, key, trigger or crash is followed by two frames: a scene that it loads is then built and started.
 	public static void Do(string line)
 	{
 		string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -69,6 +69,8 @@ public static class Game
 					return;
 				case "quit":
 					Application.Quit();
+					return;
+				case "":
 					return;
 				default:
 					Console.WriteLine("Unknown command: " + line + " (click Component.method [arg], key escape, wait S, enter TAG [N], exit TAG [N], crash, show, quit)");
@@ -204,11 +206,13 @@ public static class Game
 
 	static void MainMenuScene()
 	{
-		Make("Music", tag: "Music").AddComponent<BgSoundController>();
+		GameObject music = Make("Music", tag: "Music");
+		music.AddComponent<BgSoundController>();
+		music.AddComponent<AudioSource>();
 		MainMenu menu = Add<MainMenu>("MainMenu");
 		menu.btnSound = menu.gameObject.AddComponent<AudioSource>();
 		// The music kept from an earlier visit, else this scene's own.
-		menu.mainMenuSound = GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>() ?? GameObject.FindGameObjectWithTag("Music").AddComponent<AudioSource>();
+		menu.mainMenuSound = GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>();
 		menu.musicOnImg = Make("MusicOn");
 		menu.musicOffImg = Make("MusicOff");
 		menu.exitPanel = Make("ExitPanel", active: false);
