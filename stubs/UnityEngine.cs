@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			(target as GameObject ?? ((Component)target).gameObject).kept = true;
+			((GameObject)target).kept = true;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
