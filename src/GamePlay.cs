@@ -266,8 +266,8 @@ public class GamePlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Cycles 1 → 2 → 3 → 1: value 1 switches to the top camera, value 2 switches back to the orbit
-    /// camera and stores 3, which the next call wraps to 1.
+    /// Cycles 1 → 2 → 1: value 1 switches to the top camera, value 2 switches back to the orbit
+    /// camera and stores 1.
     /// </summary>
     public void changeCam()
     { 
@@ -291,7 +291,7 @@ public class GamePlay : MonoBehaviour
                 MainCam.SetActive(true);
                 TopCam.SetActive(false);
                 backCam.SetActive(false);
-                GameConstants.activeCam++;
+                GameConstants.activeCam = 1;
                 break;
             default:
                 break;
@@ -545,7 +545,7 @@ public class GamePlay : MonoBehaviour
             Analytics.LogLevelComplete(GameConstants.activeLevel);
 
             levelCompletePanel.SetActive(true);
-            // Advances activeLevel, so restartGame must step it back once isLevelComplete is set.
+            // Advances activeLevel, so restartGame must step it back once adCheck is set.
             nextLevel();
 
             GameConstants.isLevelComplete = true;
@@ -868,7 +868,7 @@ public class GamePlay : MonoBehaviour
     /// </summary>
     public void restartGame()
     {
-        if (GameConstants.isLevelComplete)
+        if (adCheck)
         {
             GameConstants.activeLevel--;
         }

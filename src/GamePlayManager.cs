@@ -267,7 +267,7 @@ public class GamePlayManager : MonoBehaviour {
 				GameConstants.toggleAdCheck = 1;
 			}
 
-			Analytics.LogLevelComplete (GameConstants.activeLevel - 1);
+			Analytics.LogLevelComplete (GameConstants.activeLevel);
 			levelCompletePanel.SetActive (true);
 			GameConstants.isLevelComplete = true;
 			nextLevel ();

@@ -62,7 +62,7 @@ public class GamePlayTests : Play
 		Do("click GamePlay.changeCam", "click GamePlay.drivingBtn");
 		Assert.Equal((false, true, false), (Playing.MainCam.activeSelf, Playing.TopCam.activeSelf, Playing.backCam.activeSelf));
 		Do("click GamePlay.changeCam");
-		Assert.Equal((true, false, true), (Playing.MainCam.activeSelf, Playing.TopCam.activeSelf, Playing.MainCam.GetComponent<RCCCameraOrbit>().enabled));
+		Assert.Equal((true, false, true, true), (Playing.MainCam.activeSelf, Playing.TopCam.activeSelf, Playing.MainCam.GetComponent<RCCCameraOrbit>().enabled, Playing.backCam.activeSelf));
 		Assert.True(Playing.player.GetComponent<RCCCarControllerV2>().steeringWheelControl);
 		Do("click GamePlay.changeControls");
 		Assert.False(Playing.player.GetComponent<RCCCarControllerV2>().steeringWheelControl);
@@ -173,6 +173,8 @@ public class GamePlayTests : Play
 	public void AfterCompletionRestartReplaysTheLevelAndNextOpensLevelSelection()
 	{
 		Level(3);
+		Do("enter one", "click GamePlay.pauseGame", "click GamePlay.restartGame");
+		Assert.Equal((3, true), (GameConstants.activeLevel, Get<LevelManager>().levels[2].activeSelf));
 		Park("one");
 		Do("click GamePlay.restartGame");
 		Assert.Equal((3, true, false), (GameConstants.activeLevel, Get<LevelManager>().levels[2].activeSelf, Playing.levelCompletePanel.activeSelf));
