@@ -266,8 +266,8 @@ public class GamePlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Cycles 1 → 2 → 1: value 1 switches to the top camera, value 2 switches back to the orbit
-    /// camera and stores 1.
+    /// Cycles 1 → 2 → 3 → 1: value 1 switches to the top camera, value 2 switches back to the orbit
+    /// camera and stores 3, which the next call wraps to 1.
     /// </summary>
     public void changeCam()
     { 
@@ -291,7 +291,7 @@ public class GamePlay : MonoBehaviour
                 MainCam.SetActive(true);
                 TopCam.SetActive(false);
                 backCam.SetActive(false);
-                GameConstants.activeCam = 1;
+                GameConstants.activeCam++;
                 break;
             default:
                 break;
@@ -362,9 +362,9 @@ public class GamePlay : MonoBehaviour
 
             brakeBtn.SetActive(true);
 
-            // The rear camera is only shown in reverse while the orbit camera (activeCam 1) is
+            // The rear camera is only shown in reverse while the orbit camera (activeCam 1 or 3) is
             // current.
-            if (GameConstants.activeCam == 1)
+            if (GameConstants.activeCam != 2)
             {
                 backCam.SetActive(true);
             }
