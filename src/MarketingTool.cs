@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class MarketingTool : MonoBehaviour {
 
-	public MarketingTool()
-	{
-	}
-
 	public void Start () {
 	
 	}

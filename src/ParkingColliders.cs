@@ -7,10 +7,6 @@ public class ParkingColliders : MonoBehaviour {
 	public GameObject parkingSprite;
 	public SpriteRenderer parking;
 
-	public ParkingColliders()
-	{
-	}
-
 	void Start () {
 		
 	}

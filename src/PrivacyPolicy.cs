@@ -5,10 +5,6 @@ public class PrivacyPolicy : MonoBehaviour {
 	public GameObject privacyPanel;
 	public string privacyLink;
 
-	public PrivacyPolicy()
-	{
-	}
-
 	void Start () {
 		if(PlayerPrefs.GetInt(GameConstants.privacy)==1)
 		{
