@@ -154,9 +154,7 @@ public class LevelSelection : MonoBehaviour {
 	public void selectLevel(int num){
 		btnSound.Play ();
 		btnPressed = true;
-		bool temp = false;
-		temp = checkIfLocked (num);
-		if (temp) {
+		if (checkIfLocked (num)) {
 			GameConstants.activeLevel = num;
 		}
 	}
